@@ -1,0 +1,6 @@
+namespace UnityEngine.UI.Extensions.Examples {
+    public class Example02CellDto
+    {
+        public string Message;
+    }
+}
