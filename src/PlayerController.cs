@@ -206,14 +206,15 @@ public class PlayerController : MonoBehaviour
         }
     }
     /// <summary>
-    /// Sets captured on every physics step of contact, and each call starts a 0.3 s release, so the
-    /// hold ends about 0.3 s after the last contact.
+    /// Sets captured on every physics step of contact and restarts the 0.3 s release, so the hold
+    /// ends about 0.3 s after the last contact.
     /// </summary>
     private void OnTriggerStay(Collider collider)
     {
         if(collider.transform.CompareTag("homeless"))
         {
             captured= true;
+            StopAllCoroutines();
             StartCoroutine(ReleaseCapture());
         }
     }
@@ -239,6 +240,7 @@ public class PlayerController : MonoBehaviour
         if (collider.transform.CompareTag("homeless"))
         {
             captured = true;
+            StopAllCoroutines();
             StartCoroutine(ReleaseCapture());
         }
     }

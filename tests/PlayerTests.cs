@@ -76,6 +76,22 @@ public class PlayerTests
     }
 
     [Fact]
+    public void HomelessContactHoldsThePlayerUntilAbout03sAfterItEnds()
+    {
+        Engine.Run(0.02f);
+        GameObject homeless = Object.Instantiate(s.homeless, Vector3.zero, Quaternion.identity, null);
+        Engine.Run(0.1f);
+        float held = Body.velocity.z;
+        Engine.Run(1);
+        Assert.Equal(held, Body.velocity.z);
+        Object.Destroy(homeless);
+        Engine.Run(0.26f);
+        Assert.Equal(held, Body.velocity.z);
+        Engine.Run(0.1f);
+        Assert.True(Body.velocity.z > held);
+    }
+
+    [Fact]
     public void PunchKillsOnlyAPedestrianTheFistTouches()
     {
         s.player.accelleration = 0;
