@@ -2,8 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-// The engine's part: builds the street scene, runs a round with a jump at 1 s and punches at 2 s
-// and 5 s, restarts it once, then runs the three UI Extensions example scenes.
+// The engine's part: a round with a jump at 1 s and punches at 2 s and 5 s, a restart, the UI examples.
 var street = new Street();
 string Status()
 {
@@ -26,9 +25,8 @@ for (int second = 1; second == 1 || street.score.gameRunning; second++)
 }
 Console.WriteLine($"Round over. End screen: {street.score.scoreText.text}");
 street.game.StartGame();
-Console.WriteLine($"Restart: signal {street.signal.signalLevel}, end screen shown {street.score.endScreen.activeSelf}, phone UI shown {street.score.mainPhoneUI.activeSelf}");
 Engine.Run(1);
-Console.WriteLine(Status());
+Console.WriteLine($"Restarted: end screen shown {street.score.endScreen.activeSelf}, phone UI shown {street.score.mainPhoneUI.activeSelf}\n" + Status());
 
 Engine.Reset();
 Transform[] contents = UiExampleScene.BuildAll();

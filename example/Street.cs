@@ -1,29 +1,29 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
 using UnityEngine.Video;
 
 /// <summary>
-/// The street scene, wired as the scene file would be: the player walks along z from a signal zone
-/// to a hazard spawn zone; the ground is on layer 8.
+/// The street scene, wired as a scene file would be; the player walks along z, the ground's layer is 8.
 /// </summary>
 public class Street
 {
-    public readonly PlayerController player;
-    public readonly SignalController signal;
-    public readonly SignalDirectionController arrow;
-    public readonly VideoController video;
-    public readonly ScoreCounter score;
-    public readonly PedestrianManager pedestrians;
-    public readonly HazardManager hazards;
-    public readonly GameObject signalZone, spawnZone, homeless;
-    public readonly GameManager game;
+    public PlayerController player;
+    public SignalController signal;
+    public SignalDirectionController arrow;
+    public VideoController video;
+    public ScoreCounter score;
+    public PedestrianManager pedestrians;
+    public HazardManager hazards;
+    public GameObject signalZone, spawnZone, homeless;
+    public GameManager game;
 
     public Street()
     {
         Engine.Reset();
         Make("ground", null, new Vector3(0, -0.5f, 100), new Vector3(60, 1, 400)).layer = 8;
-        signalZone = Make("signal", null, Vector3.zero, new Vector3(10, 4, 20), true);
+        signalZone = Make("signal", size: new Vector3(10, 4, 20), trigger: true);
         signalZone.tag = "signal";
 
         GameObject body = Make("player", null, new Vector3(0, 1, 0), new Vector3(1, 2, 1));
@@ -35,7 +35,6 @@ public class Street
         player.jumpMaxSpeed = 6;
         player.jumpForce = 4;
         player.jumpForwardForce = 1;
-        player.jumpSwipeDistance = 50;
         player.groundCheckHeight = 1.5f;
         player.headBobber = Make("camera", body.transform, new Vector3(0, 0.7f, 0)).AddComponent<HeadBobber>();
         player.fistController = Hand("fist", body.transform, 0.5f);
@@ -45,12 +44,7 @@ public class Street
         arrow.targetSignal = signalZone.transform;
 
         signal = body.AddComponent<SignalController>();
-        signal.signalPoints = new GameObject[4];
-        for (int i = 0; i < 4; i++)
-        {
-            signal.signalPoints[i] = Make("bar", body.transform, Vector3.zero);
-            signal.signalPoints[i].AddComponent<MeshRenderer>();
-        }
+        signal.signalPoints = Enumerable.Range(0, 4).Select(_ => Make("bar", body.transform).AddComponent<MeshRenderer>().gameObject).ToArray();
         signal.HighSignalMaterial = new Material();
         signal.MediumSignalMaterial = new Material();
         signal.LowSignalMaterial = new Material();
@@ -58,14 +52,14 @@ public class Street
         signal.highSignalSound = Sound(body.transform);
         signal.signalLossRate = 0.25f;
 
-        GameObject phone = Make("phone", null, Vector3.zero);
+        GameObject phone = Make("phone");
         video = phone.AddComponent<VideoController>();
         video.videoPlayer = phone.AddComponent<VideoPlayer>();
         video.videoClips = new[] { new VideoClip { name = "cats", length = 3 }, new VideoClip { name = "skateboard", length = 4 } };
         score = phone.AddComponent<ScoreCounter>();
         score.videoController = video;
-        score.mainPhoneUI = Make("phone UI", phone.transform, Vector3.zero);
-        score.endScreen = Make("end screen", phone.transform, Vector3.zero);
+        score.mainPhoneUI = Make("phone UI", phone.transform);
+        score.endScreen = Make("end screen", phone.transform);
         score.scoreText = score.endScreen.AddComponent<Text>();
 
         GameObject pedestrian = Prefab("pedestrian", new Vector3(0.6f, 2, 0.6f));
@@ -76,8 +70,8 @@ public class Street
             .Set("_anim", pedestrian.AddComponent<Animator>())
             .Set("col", pedestrian.GetComponent<BoxCollider>())
             .Set("_agent", pedestrian.GetComponent<NavMeshAgent>());
-        pedestrians = Make("pedestrians", null, Vector3.zero).AddComponent<PedestrianManager>()
-            .Set("_spawnZones", new[] { Make("pedestrian area", null, Vector3.zero, new Vector3(8, 2, 30), true).GetComponent<BoxCollider>() })
+        pedestrians = Make("pedestrians").AddComponent<PedestrianManager>()
+            .Set("_spawnZones", new[] { Make("pedestrian area", size: new Vector3(8, 2, 30), trigger: true).GetComponent<BoxCollider>() })
             .Set("_pedestrianPrefab", pedestrian)
             .Set("_hats", new[] { Prefab("cap"), Prefab("top hat") })
             .Set("_colors", new[] { new Material(), new Material() })
@@ -86,11 +80,11 @@ public class Street
 
         homeless = Prefab("homeless", new Vector3(1, 2, 1));
         homeless.tag = "homeless";
-        hazards = Make("hazards", null, Vector3.zero).AddComponent<HazardManager>().Set("hazards", new[] { homeless }).Set("spawnCount", 3);
+        hazards = Make("hazards").AddComponent<HazardManager>().Set("hazards", new[] { homeless }).Set("spawnCount", 3);
         spawnZone = Make("spawn zone", null, new Vector3(0, 1, 20), new Vector3(6, 2, 10), true);
         spawnZone.AddComponent<SpawnZone>().Set("hzMngr", hazards).Set("box", spawnZone.GetComponent<BoxCollider>());
 
-        game = Make("game", null, Vector3.zero).AddComponent<GameManager>()
+        game = Make("game").AddComponent<GameManager>()
             .Set("player", player)
             .Set("pedestrianManager", pedestrians)
             .Set("scoreCounter", score)
@@ -98,7 +92,7 @@ public class Street
             .Set("videoController", video);
     }
 
-    static GameObject Make(string name, Transform parent, Vector3 localPosition, Vector3 size = default, bool trigger = false)
+    static GameObject Make(string name, Transform parent = null, Vector3 localPosition = default, Vector3 size = default, bool trigger = false)
     {
         var made = new GameObject(name);
         made.transform.parent = parent;
@@ -115,7 +109,7 @@ public class Street
     // An asset with a renderer; its box, if given a size, stands on the ground at its position.
     static GameObject Prefab(string name, Vector3 size = default)
     {
-        GameObject made = Make(name, null, Vector3.zero, size);
+        GameObject made = Make(name, size: size);
         made.asset = true;
         made.AddComponent<MeshRenderer>();
         made.GetComponent<BoxCollider>()?.center = new Vector3(0, size.y / 2, 0);
@@ -131,7 +125,7 @@ public class Street
 
     static RandomSoundPlayer Sound(Transform parent)
     {
-        RandomSoundPlayer sound = Make("sound", parent, Vector3.zero).AddComponent<RandomSoundPlayer>();
+        RandomSoundPlayer sound = Make("sound", parent).AddComponent<RandomSoundPlayer>();
         sound.audioSource = sound.gameObject.AddComponent<AudioSource>();
         sound.audioClips = new[] { new AudioClip { length = 1 }, new AudioClip { length = 1 } };
         return sound;

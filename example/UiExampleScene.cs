@@ -8,9 +8,7 @@ using UnityEngine.UI.Extensions.Examples;
 /// </summary>
 public static class UiExampleScene
 {
-    /// <summary>
-    /// Builds the three scenes and returns their scroll views' contents, where the cells go.
-    /// </summary>
+    // Builds the three scenes and returns their scroll views' contents, where the cells go.
     public static Transform[] BuildAll() => new[]
     {
         Build<Example01Scene, Example01ScrollView, Example01ScrollViewCell>(),
@@ -24,8 +22,8 @@ public static class UiExampleScene
         var cell = new GameObject("cell") { asset = true };
         cell.AddComponent<TCell>().Set("message", cell.AddComponent<Text>());
         Transform content = new GameObject("content").transform;
-        TView view = new GameObject("scroll view").AddComponent<TView>().Set("cellBase", cell).Set("cellContainer", content);
-        new GameObject("scene").AddComponent<TScene>().Set("scrollView", view);
+        new GameObject("scene").AddComponent<TScene>()
+            .Set("scrollView", new GameObject("scroll view").AddComponent<TView>().Set("cellBase", cell).Set("cellContainer", content));
         return content;
     }
 

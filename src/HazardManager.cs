@@ -7,9 +7,6 @@ public class HazardManager : MonoBehaviour
     [SerializeField]
     int spawnCount;
 
-    /// <summary>
-    /// Spawns spawnCount random hazards on the ground at random points inside the zone's box.
-    /// </summary>
     public void NewSpawnZone(BoxCollider box)
     {
         Bounds bounds = box.bounds;

@@ -66,7 +66,7 @@ public class GameObject : Object
     public string tag = "Untagged";
     public int layer;
     public bool activeSelf = true;
-    // The host's side: a prefab, which the loop does not run; it runs the copies.
+    // The host's side: a prefab; the loop runs only its copies.
     public bool asset;
     internal List<Component> components = new();
 

@@ -28,12 +28,7 @@ public static class Engine
     // Sets a field, private ones included, as the scene loader does; returns the target.
     public static T Set<T>(this T target, string field, object value)
     {
-        System.Type type = target.GetType();
-        while (type.GetField(field, Members | BindingFlags.DeclaredOnly) == null)
-        {
-            type = type.BaseType;
-        }
-        type.GetField(field, Members | BindingFlags.DeclaredOnly).SetValue(target, value);
+        target.GetType().GetField(field, Members).SetValue(target, value);
         return target;
     }
 
@@ -50,13 +45,8 @@ public static class Engine
             Contacts();
             Running<AI.NavMeshAgent>().ForEach(agent => agent.Walk());
             Running<MonoBehaviour>().ForEach(b => Send(b, "Update"));
-            foreach (Coroutine c in coroutines.ToList())
-            {
-                if (coroutines.Contains(c) && (!c.owner || (Time.time + 0.001f >= c.resumeAt && !c.Next())))
-                {
-                    coroutines.Remove(c);
-                }
-            }
+            coroutines.ToList().Where(c => coroutines.Contains(c) && (!c.owner || (Time.time + 0.001f >= c.resumeAt && !c.Next())))
+                .ToList().ForEach(c => coroutines.Remove(c));
             Running<Video.VideoPlayer>().ForEach(video => video.Advance());
             Input.mouseButtonsDown.Clear();
             Input.touches.Clear();

@@ -4,17 +4,9 @@ using System;
 
 namespace UnityEngine;
 
-public struct Vector3
+public struct Vector3(float x, float y, float z)
 {
-    public float x, y, z;
-
-    public Vector3(float x, float y, float z)
-    {
-        this.x = x;
-        this.y = y;
-        this.z = z;
-    }
-
+    public float x = x, y = y, z = z;
     public static Vector3 zero => default;
     public static Vector3 up => new(0, 1, 0);
     public static Vector3 forward => new(0, 0, 1);

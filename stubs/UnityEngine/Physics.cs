@@ -9,20 +9,15 @@ public enum ForceMode { Force, VelocityChange }
 public class Rigidbody : Component
 {
     public Vector3 velocity;
-    public float mass = 1;
-    public bool useGravity = true;
 
-    // Force adds force / mass over one fixed step; VelocityChange adds the force itself.
+    // Mass 1: Force adds the force over one fixed step; VelocityChange adds the force itself.
     public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-        velocity += mode == ForceMode.VelocityChange ? force : force * (Time.fixedDeltaTime / mass);
+        velocity += mode == ForceMode.VelocityChange ? force : force * Time.fixedDeltaTime;
 
-    // Moves by the velocity; a falling body lands on the top face of a solid box under it.
+    // Falls, moves by the velocity, and lands on the top face of a solid box under it.
     internal void Step()
     {
-        if (useGravity)
-        {
-            velocity.y -= 9.81f * Time.fixedDeltaTime;
-        }
+        velocity.y -= 9.81f * Time.fixedDeltaTime;
         Collider own = GetComponent<Collider>();
         float foot = own ? own.center.y - own.size.y * 0.5f : 0;
         Vector3 from = transform.position;
@@ -75,12 +70,8 @@ public static class Physics
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
     {
         hitInfo = default;
-        foreach (Collider c in Engine.Running<Collider>())
+        foreach (Collider c in Engine.Running<Collider>().FindAll(c => (layerMask & 1 << c.gameObject.layer) != 0))
         {
-            if ((layerMask & 1 << c.gameObject.layer) == 0)
-            {
-                continue;
-            }
             Bounds b = c.bounds;
             float near = 0, far = maxDistance;
             for (int axis = 0; axis < 3 && near <= far; axis++)

@@ -29,11 +29,7 @@ public class NavMeshAgent : Behaviour
     public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;
     public float remainingDistance => destination is Vector3 d ? (d - transform.position).magnitude : 0;
 
-    public bool SetDestination(Vector3 target)
-    {
-        destination = target;
-        return true;
-    }
+    public void SetDestination(Vector3 target) => destination = target;
 
     // Walks one frame at its speed, and stops exactly on the destination.
     internal void Walk()
