@@ -43,9 +43,9 @@ public class PlayerTests
         Assert.True(s.player.grounded);
         Assert.Equal(4, Body.velocity.magnitude, 4);
         Application.isMobilePlatform = true;
-        Swipe(40);
+        Swipe(0.5f);
         Assert.True(s.player.fistController.currentlyPunching && s.player.transform.position.y < 1.01f);
-        Swipe(60);
+        Swipe(2);
         Assert.True(s.player.transform.position.y > 1.79f);
     }
 
