@@ -71,7 +71,7 @@ public class Street
             .Set("col", pedestrian.GetComponent<BoxCollider>())
             .Set("_agent", pedestrian.GetComponent<NavMeshAgent>());
         pedestrians = Make("pedestrians").AddComponent<PedestrianManager>()
-            .Set("_spawnZones", new[] { Make("pedestrian area", size: new Vector3(8, 2, 30), trigger: true).GetComponent<BoxCollider>() })
+            .Set("_spawnZones", new[] { Make("pedestrian area", null, new Vector3(0, 0, 60), new Vector3(8, 2, 30), true).GetComponent<BoxCollider>() })
             .Set("_pedestrianPrefab", pedestrian)
             .Set("_hats", new[] { Prefab("cap"), Prefab("top hat") })
             .Set("_colors", new[] { new Material(), new Material() })

@@ -48,7 +48,7 @@ public class PedestrianManager : MonoBehaviour
         for (int i = 0; i < count; i++)
         {
             BoxCollider col = _spawnZones[Random.Range(0, _spawnZones.Length)];
-            Vector3 pos = new (Random.Range(-col.bounds.size.x, col.bounds.size.x), 0,Random.Range(-col.bounds.size.z, col.bounds.size.z));
+            Vector3 pos = new (Random.Range(col.bounds.min.x, col.bounds.max.x), 0,Random.Range(col.bounds.min.z, col.bounds.max.z));
             if(NavMesh.SamplePosition(pos,out NavMeshHit hit, 20, NavMesh.AllAreas))
             {
                 pos = hit.position;
@@ -95,16 +95,17 @@ public class PedestrianManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Retries with a fresh random point until one lies within 1 unit of the NavMesh.
+    /// Retries with a fresh random point until one lies within 1 unit of the NavMesh; after
+    /// tries misses it gives the last point as it is.
     /// </summary>
-    public Vector3 GetDestOnNavmesh()
+    public Vector3 GetDestOnNavmesh(int tries = 30)
     {
         BoxCollider col = _spawnZones[Random.Range(0, _spawnZones.Length)];
-        Vector3 pos = new(Random.Range(-col.bounds.size.x, col.bounds.size.x), 0, Random.Range(-col.bounds.size.z, col.bounds.size.z));
+        Vector3 pos = new(Random.Range(col.bounds.min.x, col.bounds.max.x), 0, Random.Range(col.bounds.min.z, col.bounds.max.z));
         if (NavMesh.SamplePosition(pos, out NavMeshHit hit, 1, NavMesh.AllAreas))
         {
             return hit.position;
         }
-        return GetDestOnNavmesh();
+        return tries > 1 ? GetDestOnNavmesh(tries - 1) : pos;
     }
 }

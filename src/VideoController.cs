@@ -23,7 +23,7 @@ public class VideoController : MonoBehaviour
     private void Update()
     {
         // Starts a new random clip when the current one's time reaches its length.
-        if(videoPlayer.time == videoClips[randomTrack].length)
+        if(videoPlayer.time >= videoClips[randomTrack].length)
         {
             StartPlayback();
         }

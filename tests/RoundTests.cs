@@ -14,7 +14,7 @@ public class RoundTests
         Assert.True(s.player.gameRunning && s.score.gameRunning && s.score.score < 0.03f);
         Assert.True(s.signal.signalPoints.All(bar => bar.activeSelf) && s.video.videoPlayer.isPlaying);
         Assert.Equal(6, s.pedestrians.transform.childCount);
-        Assert.All(Enumerable.Range(0, 6).Select(s.pedestrians.transform.GetChild), p => Assert.True(p.GetComponent<SkinnedMeshRenderer>().material &&
+        Assert.All(Enumerable.Range(0, 6).Select(s.pedestrians.transform.GetChild), p => Assert.True(p.position.z > 40 && p.GetComponent<SkinnedMeshRenderer>().material &&
             p.GetChild(0).GetChild(0).GetComponent<MeshRenderer>().material && p.GetComponent<NavMeshAgent>().remainingDistance > 0));
     }
 

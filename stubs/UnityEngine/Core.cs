@@ -160,7 +160,6 @@ public class WaitForSeconds
     public WaitForSeconds(float seconds) => this.seconds = seconds;
 }
 
-// Counts the loop's time, as WaitForSeconds does.
 public class WaitForSecondsRealtime : WaitForSeconds
 {
     public WaitForSecondsRealtime(float seconds) : base(seconds) { }
