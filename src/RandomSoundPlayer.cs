@@ -9,7 +9,7 @@ public class RandomSoundPlayer : MonoBehaviour
     public void PlaySound()
     {
         // Integer Random.Range excludes the upper bound, so the index always fits audioClips.
-        int randomClip = Mathf.RoundToInt(Random.Range(0, audioClips.Length));
+        int randomClip = Random.Range(0, audioClips.Length);
         audioSource.clip = audioClips[randomClip];
         audioSource.volume = volume;
         audioSource.Play();

@@ -14,7 +14,7 @@ public class VideoController : MonoBehaviour
     {
         gameRunning = true;
         // Integer Random.Range excludes the upper bound, so the index stays within videoClips.
-        randomTrack = Mathf.RoundToInt(Random.Range(0, videoClips.Length));
+        randomTrack = Random.Range(0, videoClips.Length);
         videoPlayer.clip = videoClips[randomTrack];
         
         videoPlayer.Play();
