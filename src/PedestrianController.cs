@@ -29,8 +29,7 @@ public class PedestrianController : MonoBehaviour{
         if (_agent.isOnNavMesh)
         {
 
-            float dist = _agent.remainingDistance;
-            if (dist != Mathf.Infinity && _agent.pathStatus == NavMeshPathStatus.PathComplete &&
+            if (_agent.remainingDistance != Mathf.Infinity && _agent.pathStatus == NavMeshPathStatus.PathComplete &&
         _agent.remainingDistance == 0 && !_agent.pathPending)
             {
                 _agent.SetDestination(mom.GetDestOnNavmesh());
