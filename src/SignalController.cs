@@ -9,12 +9,12 @@ public class SignalController : MonoBehaviour
     public RandomSoundPlayer lowSignalSound;
     public RandomSoundPlayer highSignalSound;
     public string signalTag ="signal";
-    bool playHasSignal;
+    bool playerHasSignal;
     public float signalLevel= 100;
     public float signalGainRate = 1f;
     public float signalLossRate = 1f;
     bool gameRunning;
-    bool alreadyPlayerFull;
+    bool alreadyPlayedFull;
     // Start is called before the first frame update
     void Start()
     {
@@ -38,7 +38,7 @@ public class SignalController : MonoBehaviour
     public void Reset()
     {
         gameRunning = false;
-        playHasSignal = false;
+        playerHasSignal = false;
         signalLevel = 100;
     }
 
@@ -47,7 +47,7 @@ public class SignalController : MonoBehaviour
     {  
        if(collider.gameObject.tag == signalTag)
         {
-            playHasSignal = true;
+            playerHasSignal = true;
         }
 
      
@@ -59,7 +59,7 @@ public class SignalController : MonoBehaviour
     {
         if (collider.gameObject.tag == signalTag)
         {
-            playHasSignal = false;
+            playerHasSignal = false;
         }
 
     }
@@ -74,11 +74,11 @@ public class SignalController : MonoBehaviour
         {
              // Inside a signal zone the level climbs toward 100 and outside it drains. The clamp
              // keeps it within 0 to 100.
-             if (playHasSignal && signalLevel < 100)
+             if (playerHasSignal && signalLevel < 100)
              {
                signalLevel = signalLevel + signalGainRate;
               }
-                else if (playHasSignal)
+                else if (playerHasSignal)
                   {
                     signalLevel = 100;
                   }
@@ -109,13 +109,13 @@ public class SignalController : MonoBehaviour
                 signalPoints[3].SetActive(true);
                 // The full-signal sound plays once per climb to 75, and it waits while the
                 // low-signal sound is still playing.
-                if(!alreadyPlayerFull)
+                if(!alreadyPlayedFull)
                 {
                     if (highSignalSound != null)
                     {
                         if (!lowSignalSound.audioSource.isPlaying)
                         {
-                            alreadyPlayerFull = true;
+                            alreadyPlayedFull = true;
                             highSignalSound.PlaySound();
                         }
                     }
@@ -138,7 +138,7 @@ public class SignalController : MonoBehaviour
                 signalPoints[2].SetActive(false);
                 signalPoints[3].SetActive(false);
                 // Dropping below 50 re-arms the full-signal sound.
-                alreadyPlayerFull = false;
+                alreadyPlayedFull = false;
                
             }
             if (signalLevel >= 0 && signalLevel < 25)
@@ -148,7 +148,7 @@ public class SignalController : MonoBehaviour
                 signalPoints[1].SetActive(false);
                 signalPoints[2].SetActive(false);
                 signalPoints[3].SetActive(false);
-                alreadyPlayerFull= false;
+                alreadyPlayedFull= false;
                 if (lowSignalSound!=null)
                 {
                     if (!lowSignalSound.audioSource.isPlaying)
